@@ -1,0 +1,18 @@
+using Android.Content;
+using Android.Runtime;
+using Xamarin.Forms;
+using Xamarin.Forms.Platform.Android;
+
+namespace MelvoVan.Fico.UI.Renderer
+{
+    /// <summary>
+    /// Adds nothing to PageRenderer beyond the Context-taking constructor.
+    /// </summary>
+    public class FicoStandardContentPageRenderer : PageRenderer
+    {      
+        public FicoStandardContentPageRenderer(Context context) : base(context)
+        {
+        }
+
+    }
+}

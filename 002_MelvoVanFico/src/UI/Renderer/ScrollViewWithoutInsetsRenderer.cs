@@ -1,0 +1,15 @@
+using Android.Content;
+using Xamarin.Forms.Platform.Android;
+
+namespace MelvoVan.Fico.UI.Renderer
+{
+  /// <summary>
+  /// Uses the default scroll view behaviour; it adds nothing beyond the base renderer.
+  /// </summary>
+  public class ScrollViewWithoutInsetsRenderer : ScrollViewRenderer
+  {
+    public ScrollViewWithoutInsetsRenderer(Context context) : base(context)
+    {
+    }
+  }
+}
