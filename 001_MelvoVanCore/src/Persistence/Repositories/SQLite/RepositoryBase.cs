@@ -7,6 +7,7 @@ using MelvoVan.Core.Entities;
 using MelvoVan.Core.Persistence.ContextMgmt;
 using MelvoVan.Core.Persistence.ContextMgmt.SQLite;
 using MelvoVan.Core.Diagnostics;
+using ISQLiteConnection = MelvoVan.Core.Persistence.ContextMgmt.SQLite.ISQLiteConnection;
 
 namespace MelvoVan.Core.Persistence.Repositories.SQLite
 {

@@ -1,0 +1,163 @@
+using System;
+using System.IO;
+using System.Linq;
+using MelvoVan.Core.Entities;
+using MelvoVan.Core.IO;
+using MelvoVan.Core.Persistence.ContextMgmt;
+using MelvoVan.Core.Persistence.ContextMgmt.SQLite;
+using MelvoVan.Core.Persistence.Repositories;
+using MelvoVan.Core.Persistence.Repositories.SQLite;
+using MelvoVan.Core.Persistence.SettingsMgmt;
+using MelvoVan.Core.Security.SecureVaultStorage;
+using Unity;
+using Xunit;
+
+namespace MelvoVan.Tests
+{
+    public class PersistenceTests
+    {
+        public class Account : EntityBase
+        {
+            public string Name { get; set; }
+        }
+
+        public class AccountRepository : RepositoryBase<Account>
+        {
+            public AccountRepository(IPersistenceContext context) : base(context) { }
+        }
+
+        /// <summary>
+        /// An app's context as the library expects one: a table for Account, and a Note column
+        /// added when an existing store is opened.
+        /// </summary>
+        public class AccountContext : PersistenceContextBase
+        {
+            public AccountContext(IUnityContainer container, IFileManager fileManager, IFicoSettings settings) : base(container, fileManager, settings)
+            {
+                InitializeDatastoreAndConnection();
+            }
+
+            protected override void CreateDatabaseSchema()
+            {
+                using (var connection = CreateNewConnection())
+                    connection.CreateTable<Account>();
+            }
+
+            protected override ISQLiteConnection CreateNewConnection() => new SQLiteConnectionWrapper(GetDatabasePath());
+
+            protected override void PerformNecessarySchemaUpdates()
+            {
+                using (var connection = CreateNewConnection())
+                    AddColumnIfNotExists(connection, "Account", "Note", "TEXT");
+            }
+        }
+
+        public class TempFileManager : IFileManager, IFileInfo
+        {
+            string _path;
+
+            public readonly string Folder = Directory.CreateTempSubdirectory().FullName;
+
+            public string GetPathToAppDocuments() => Folder;
+
+            public string GetPathToMaps() => Folder;
+
+            public bool CheckIfPathExists(string path) => File.Exists(path);
+
+            public IFileInfo GetFile(string path) => new TempFileManager { _path = path };
+
+            public IFileInfo CreateFile(string path, bool overwriteExistingFile = false) => null;
+
+            public void Delete() => File.Delete(_path);
+
+            public void WriteText(string text) { }
+
+            public void WriteBytes(byte[] bytes) { }
+
+            public string ReadText() => null;
+
+            public byte[] ReadBytes() => null;
+        }
+
+        static IUnityContainer Container(IFileManager fileManager)
+        {
+            PersistenceContextBase.HasDatastoreInitializationCheckBeenPerfomed = false;
+            var container = new UnityContainer();
+            container.RegisterInstance(fileManager);
+            container.RegisterType<IFicoSettings, Settings>();
+            container.RegisterSingleton<IPersistenceContext, AccountContext>();
+            container.RegisterType<IRepository<Account>, AccountRepository>();
+            return container;
+        }
+
+        [Fact]
+        public void Repository_StoresUpdatesAndRemovesEntities()
+        {
+            using var context = new PersistenceContextFactory(Container(new TempFileManager())).Create();
+            var accounts = context.CreateRepositoryFor<Account>();
+            var giro = new Account { Uuid = "giro", Name = "Giro" };
+            accounts.Add(giro);
+            giro.Name = "Girokonto";
+            accounts.AddOrUpdate(giro);
+            accounts.AddOrUpdate(new Account { Uuid = "spar", Name = "Sparbuch" });
+            accounts.AddOrUpdate(new Account { Uuid = "depot", Name = "Depot" });
+            Assert.Equal(new[] { "Depot", "Girokonto", "Sparbuch" }, accounts.LoadAll().Select(a => a.Name).OrderBy(n => n));
+
+            var spar = accounts.Load(a => a.Uuid == "spar").Single();
+            spar.Name = "Sparkonto";
+            accounts.Update(spar);
+            giro.Name = "Giro 2";
+            context.SaveChanges(new[] { giro });
+            Assert.Equal(new[] { "Depot", "Giro 2", "Sparkonto" }, accounts.LoadAll().Select(a => a.Name).OrderBy(n => n));
+
+            accounts.Remove(giro);
+            accounts.RemoveById(spar.Id);
+            Assert.Equal("Depot", accounts.LoadAll().Single().Name);
+            accounts.Add(new Account { Uuid = "kredit" });
+            accounts.DeleteByPredicate(a => a.Uuid == "kredit");
+            Assert.Single(accounts.LoadAll());
+            accounts.Truncate();
+            Assert.Empty(accounts.LoadAll());
+        }
+
+        [Fact]
+        public void Context_CreatesTheStoreOnceMigratesItAndDeletesIt()
+        {
+            var files = new TempFileManager();
+            var settings = new Settings { DatabaseCreated = "true" };
+            var context = (AccountContext)Container(files).Resolve<IPersistenceContext>();
+            Assert.True(context.HasDataStore());
+            Assert.False(context.HasColumn("Account", "Note"));
+            Assert.Throws<InvalidOperationException>(() => context.InitializeDataStore());
+            context.Dispose();
+
+            using var reopened = (AccountContext)Container(files).Resolve<IPersistenceContext>();
+            Assert.True(reopened.HasColumn("Account", "Note"));
+            Assert.False(reopened.HasColumn("Account", "Missing"));
+
+            reopened.DeleteDataStore();
+            Assert.False(File.Exists(Path.Combine(files.Folder, reopened.DatabaseName)));
+            Assert.Equal("", settings.DatabaseCreated);
+            Assert.False(PersistenceContextBase.HasDatastoreInitializationCheckBeenPerfomed);
+            Assert.Throws<InvalidOperationException>(() => reopened.CreateRepositoryFor<Account>());
+        }
+
+        [Fact]
+        public void SettingsAndSecureStorage_KeepWhatWasStored()
+        {
+            var settings = new Settings();
+            Assert.False(settings.ShowingCreditLine);
+            settings.TutorialShown = "yes";
+            settings.ShowingCreditLine = true;
+            Assert.Equal("yes", new Settings().TutorialShown);
+            Assert.True(new Settings().ShowingCreditLine);
+
+            var storage = new SecureStorage();
+            storage.SaveValueWithKey("pin", "1234");
+            Assert.True(storage.HasKey("pin"));
+            Assert.Equal("1234", new SecureStorage().GetValueForKey("pin"));
+            storage.DeleteValueWithKey("pin");
+            Assert.False(storage.HasKey("pin"));
+        }
+    }
+}
