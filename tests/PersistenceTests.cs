@@ -9,6 +9,7 @@ using MelvoVan.Core.Persistence.Repositories;
 using MelvoVan.Core.Persistence.Repositories.SQLite;
 using MelvoVan.Core.Persistence.SettingsMgmt;
 using MelvoVan.Core.Security.SecureVaultStorage;
+using MelvoVan.Fico.Services.IO.Droid;
 using Unity;
 using Xunit;
 
@@ -52,31 +53,15 @@ namespace MelvoVan.Tests
             }
         }
 
-        public class TempFileManager : IFileManager, IFileInfo
+        /// <summary>
+        /// The app's FileManager keeps the store in the documents folder, a new temporary one here.
+        /// </summary>
+        internal static string NewHome()
         {
-            string _path;
-
-            public readonly string Folder = Directory.CreateTempSubdirectory().FullName;
-
-            public string GetPathToAppDocuments() => Folder;
-
-            public string GetPathToMaps() => Folder;
-
-            public bool CheckIfPathExists(string path) => File.Exists(path);
-
-            public IFileInfo GetFile(string path) => new TempFileManager { _path = path };
-
-            public IFileInfo CreateFile(string path, bool overwriteExistingFile = false) => null;
-
-            public void Delete() => File.Delete(_path);
-
-            public void WriteText(string text) { }
-
-            public void WriteBytes(byte[] bytes) { }
-
-            public string ReadText() => null;
-
-            public byte[] ReadBytes() => null;
+            var home = Directory.CreateTempSubdirectory().FullName;
+            Environment.SetEnvironmentVariable("XDG_DOCUMENTS_DIR", home);
+            PersistenceContextBase.HasDatastoreInitializationCheckBeenPerfomed = false;
+            return home;
         }
 
         static IUnityContainer Container(IFileManager fileManager)
@@ -93,7 +78,8 @@ namespace MelvoVan.Tests
         [Fact]
         public void Repository_StoresUpdatesAndRemovesEntities()
         {
-            using var context = new PersistenceContextFactory(Container(new TempFileManager())).Create();
+            NewHome();
+            using var context = new PersistenceContextFactory(Container(new FileManager())).Create();
             var accounts = context.CreateRepositoryFor<Account>();
             var giro = new Account { Uuid = "giro", Name = "Giro" };
             accounts.Add(giro);
@@ -123,7 +109,8 @@ namespace MelvoVan.Tests
         [Fact]
         public void Context_CreatesTheStoreOnceMigratesItAndDeletesIt()
         {
-            var files = new TempFileManager();
+            var home = NewHome();
+            var files = new FileManager();
             var settings = new Settings { DatabaseCreated = "true" };
             var context = (AccountContext)Container(files).Resolve<IPersistenceContext>();
             Assert.True(context.HasDataStore());
@@ -136,7 +123,7 @@ namespace MelvoVan.Tests
             Assert.False(reopened.HasColumn("Account", "Missing"));
 
             reopened.DeleteDataStore();
-            Assert.False(File.Exists(Path.Combine(files.Folder, reopened.DatabaseName)));
+            Assert.False(File.Exists(Path.Combine(home, reopened.DatabaseName)));
             Assert.Equal("", settings.DatabaseCreated);
             Assert.False(PersistenceContextBase.HasDatastoreInitializationCheckBeenPerfomed);
             Assert.Throws<InvalidOperationException>(() => reopened.CreateRepositoryFor<Account>());

@@ -1,7 +1,6 @@
 using Plugin.Settings;
 using Plugin.Settings.Abstractions;
 using MelvoVan.Fico.Helpers;
-using Java.Interop;
 using Com.Instabug.Survey;
 
 namespace MelvoVan.Fico.Services

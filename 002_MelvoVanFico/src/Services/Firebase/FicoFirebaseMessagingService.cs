@@ -170,7 +170,7 @@ namespace MelvoVan.Fico.Services.Firebase
 
             // The system notification is posted whatever happened above; API 26 and above needs a
             // channel, so Notify handles that case.
-            if ((int)Build.VERSION.SdkInt >= 26)
+            if ((int)Android.OS.Build.VERSION.SdkInt >= 26)
             {
                 Notify(messageTitle, messageBody);
             }
@@ -178,7 +178,7 @@ namespace MelvoVan.Fico.Services.Firebase
             {
                 // API 21 and above uses the branded status bar icon; older versions use the full
                 // brand icon as small icon too.
-                if ((int)Build.VERSION.SdkInt >= 21)
+                if ((int)Android.OS.Build.VERSION.SdkInt >= 21)
                 {
                     // Brand checks run in order, so Retail wins over Garvelia and any other build
                     // gets the mytelebanking icon.

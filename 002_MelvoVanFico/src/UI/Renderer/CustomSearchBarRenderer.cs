@@ -1,7 +1,6 @@
 using Android.Content;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
-using Xamarin.Forms.Platform.Android.FastRenderers;
 using Color = Android.Graphics.Color;
 
 namespace MelvoVan.Fico.UI.Renderer

@@ -63,7 +63,7 @@ namespace MelvoVan.Fico.UI.UserInteraction
         {
             var tcs = new TaskCompletionSource<object>();
 
-            Alert(message, () => { tcs.SetResult(null); }, title, buttonLabel, MelvoVan.Core.UI.UserInteraction.DisplayIcon.Info, cancelable: false);
+            Alert(message, () => { tcs.SetResult(null); }, title, buttonLabel, MelvoVan.Core.UI.UserInteraction.DisplayIcon.Error, cancelable: false);
 
             return tcs.Task;
         }
@@ -72,7 +72,7 @@ namespace MelvoVan.Fico.UI.UserInteraction
         {
             var tcs = new TaskCompletionSource<object>();
 
-            Alert(message, () => { tcs.SetResult(null); }, title, buttonLabel, MelvoVan.Core.UI.UserInteraction.DisplayIcon.Warn, cancelable: false);
+            Alert(message, () => { tcs.SetResult(null); }, title, buttonLabel, MelvoVan.Core.UI.UserInteraction.DisplayIcon.Warning, cancelable: false);
 
             return tcs.Task;
         }
@@ -84,9 +84,9 @@ namespace MelvoVan.Fico.UI.UserInteraction
         {
             switch (iconId)
             {
-                case MelvoVan.Core.UI.UserInteraction.DisplayIcon.Info:
+                case MelvoVan.Core.UI.UserInteraction.DisplayIcon.Error:
                     return Resource.Drawable.ic_info;
-                case MelvoVan.Core.UI.UserInteraction.DisplayIcon.Warn:
+                case MelvoVan.Core.UI.UserInteraction.DisplayIcon.Warning:
                     return Resource.Drawable.ic_warning;
             }
 

@@ -1,0 +1,6 @@
+namespace MelvoVan.Fico.Services.BarcodeMgmt
+{
+  public class BarcodeManager : IBarcodeManager
+  {
+  }
+}

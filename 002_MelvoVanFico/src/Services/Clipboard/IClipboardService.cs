@@ -1,0 +1,9 @@
+namespace MelvoVan.Fico.Services.Clipboard
+{
+    public interface IClipboardService
+    {
+        string GetTextFromClipboard();
+
+        void SendTextToClipboard(string text);
+    }
+}

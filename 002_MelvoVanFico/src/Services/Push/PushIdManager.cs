@@ -1,0 +1,12 @@
+using System.Threading.Tasks;
+
+namespace MelvoVan.Fico.Services.Push
+{
+  public class PushIdManager
+  {
+    public Task ActualizeDeviceToken()
+    {
+      return Task.CompletedTask;
+    }
+  }
+}

@@ -1,0 +1,6 @@
+namespace MelvoVan.Fico.Services.Security.Authentication
+{
+    public class CredentialsService : ICredentialsService
+    {
+    }
+}

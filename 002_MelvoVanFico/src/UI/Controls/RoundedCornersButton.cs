@@ -1,0 +1,8 @@
+using Xamarin.Forms;
+
+namespace MelvoVan.Fico.UI.Controls
+{
+    public class RoundedCornersButton : Button
+    {
+    }
+}
