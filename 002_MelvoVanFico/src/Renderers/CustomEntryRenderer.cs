@@ -3,6 +3,8 @@ using Android.Graphics.Drawables;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 
+[assembly: ExportRenderer(typeof(Entry), typeof(MelvoVan.Fico.Renderers.CustomEntryRenderer))]
+
 namespace MelvoVan.Fico.Renderers
 {
     public class CustomEntryRenderer : EntryRenderer

@@ -6,6 +6,8 @@ using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 using Button = Xamarin.Forms.Button;
 
+[assembly: ExportRenderer(typeof(FancyButton), typeof(MelvoVan.Fico.UI.Renderer.AndroidFancyButton))]
+
 namespace MelvoVan.Fico.UI.Renderer
 {
     /// <summary>

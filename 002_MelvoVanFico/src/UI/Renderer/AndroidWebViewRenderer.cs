@@ -6,6 +6,8 @@ using Xamarin.Forms.Platform.Android;
 using WebView = Android.Webkit.WebView;
 using Color = Android.Graphics.Color;
 
+[assembly: ExportRenderer(typeof(Xamarin.Forms.WebView), typeof(MelvoVan.Fico.UI.Renderer.AndroidWebViewRenderer))]
+
 namespace MelvoVan.Fico.UI.Renderer
 {
     public class AndroidWebViewRenderer : Xamarin.Forms.Platform.Android.WebViewRenderer

@@ -13,6 +13,8 @@ using Xamarin.Forms.Platform.Android.AppCompat;
 using AndroidX.ViewPager.Widget;
 using View = Android.Views.View;
 
+[assembly: ExportRenderer(typeof(FicoMainNavigationTabbedPage), typeof(MelvoVan.Fico.UI.Renderer.BottomTabbedPageRenderer))]
+
 namespace MelvoVan.Fico.UI.Renderer
 {
   /// <summary>

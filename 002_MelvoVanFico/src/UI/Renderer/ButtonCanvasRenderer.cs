@@ -4,6 +4,8 @@ using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 using Button = Xamarin.Forms.Button;
 
+[assembly: ExportRenderer(typeof(Xamarin.Forms.Button), typeof(MelvoVan.Fico.UI.Renderer.ButtonCanvasRenderer))]
+
 namespace MelvoVan.Fico.UI.Renderer
 {
     public class ButtonCanvasRenderer : ButtonRenderer

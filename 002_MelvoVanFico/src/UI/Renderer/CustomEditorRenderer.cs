@@ -6,6 +6,8 @@ using Xamarin.Forms.Platform.Android;
 using Android.Graphics;
 using Android.Graphics.Drawables;
 
+[assembly: ExportRenderer(typeof(Editor), typeof(MelvoVan.Fico.UI.Renderer.CustomEditorRenderer))]
+
 namespace MelvoVan.Fico.UI.Renderer
 {
   public class CustomEditorRenderer : EditorRenderer

@@ -3,6 +3,8 @@ using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 using Color = Android.Graphics.Color;
 
+[assembly: ExportRenderer(typeof(SearchBar), typeof(MelvoVan.Fico.UI.Renderer.CustomSearchBarRenderer))]
+
 namespace MelvoVan.Fico.UI.Renderer
 {
     /// <summary>

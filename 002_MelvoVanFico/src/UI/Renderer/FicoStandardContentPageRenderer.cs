@@ -3,6 +3,8 @@ using Android.Runtime;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 
+[assembly: ExportRenderer(typeof(ContentPage), typeof(MelvoVan.Fico.UI.Renderer.FicoStandardContentPageRenderer))]
+
 namespace MelvoVan.Fico.UI.Renderer
 {
     /// <summary>

@@ -15,6 +15,8 @@ using Google.Android.Material.Tabs;
 using XFPage = Xamarin.Forms;
 using XFTabbedPage = Xamarin.Forms.TabbedPage;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(Xamarin.Forms.TabbedPage), typeof(MelvoVan.Fico.UI.Renderer.FicoStandardTabbedPagePhoneRenderer))]
+
 namespace MelvoVan.Fico.UI.Renderer
 {
     /// <summary>

@@ -5,6 +5,8 @@ using System.Threading.Tasks;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 
+[assembly: ExportImageSourceHandler(typeof(FileImageSource), typeof(MelvoVan.Fico.UI.Renderer.FileImageSourceHandler))]
+
 namespace MelvoVan.Fico.UI.Renderer
 {
     public class FileImageSourceHandler : IImageSourceHandler

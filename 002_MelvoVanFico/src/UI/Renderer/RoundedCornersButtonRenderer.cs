@@ -5,6 +5,8 @@ using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 using Button = Xamarin.Forms.Button;
 
+[assembly: ExportRenderer(typeof(RoundedCornersButton), typeof(MelvoVan.Fico.UI.Renderer.RoundedCornersButtonRenderer))]
+
 namespace MelvoVan.Fico.UI.Renderer
 {
     /// <summary>

@@ -1,6 +1,8 @@
 using Android.Content;
 using Xamarin.Forms.Platform.Android;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(Xamarin.Forms.ScrollView), typeof(MelvoVan.Fico.UI.Renderer.ScrollViewWithoutInsetsRenderer))]
+
 namespace MelvoVan.Fico.UI.Renderer
 {
   /// <summary>

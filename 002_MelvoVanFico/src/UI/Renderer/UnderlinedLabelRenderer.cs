@@ -6,6 +6,8 @@ using MelvoVan.Fico.UI.Controls;
 using Xamarin.Forms.Platform.Android;
 using Label = Xamarin.Forms.Label;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(UnderlinedLabel), typeof(MelvoVan.Fico.UI.Renderer.UnderlinedLabelRenderer))]
+
 namespace MelvoVan.Fico.UI.Renderer
 {
     /// <summary>

@@ -1,5 +1,6 @@
 using Prism.Ioc;
 using MelvoVan.Core.IO;
+using MelvoVan.Core.Localization;
 using MelvoVan.Core.Persistence.ContextMgmt;
 using MelvoVan.Core.UI.Navigation;
 using MelvoVan.Core.UI.UserInteraction;
@@ -15,6 +16,7 @@ using MelvoVan.Fico.Services.SignatureApp;
 using MelvoVan.Fico.Services.Toast;
 using MelvoVan.Fico.Services.WebNavigation;
 using MelvoVan.Fico.UI.Navigation;
+using MelvoVan.Fico.UI.Renderer;
 using MelvoVan.Fico.UI.UserInteraction;
 using Prism;
 
@@ -43,6 +45,7 @@ namespace MelvoVan.Fico.Services.IoC.Unity.Droid
       containerRegistry.RegisterSingleton<IToastService, ToastService_Droid>();
       containerRegistry.RegisterSingleton<IWebviewNavigation, WebviewNavigation>();
       containerRegistry.RegisterSingleton<ISurveyHelper, SurveyHelper>();
+      containerRegistry.RegisterSingleton<ILocalize, Localize>();
     }
   }
 }
