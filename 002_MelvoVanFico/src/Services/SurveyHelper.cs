@@ -19,14 +19,14 @@ namespace MelvoVan.Fico.Services
 
     public void SetUserHasLoggedIn()
     {
-      // The key comes second in SetUserAttribute; this sets "coupling_older_than_14_days" to
+      // The key comes first in SetUserAttribute; this sets "coupling_older_than_14_days" to
       // "true".
-      Com.Instabug.Library.Instabug.SetUserAttribute("true", "coupling_older_than_14_days");
+      Com.Instabug.Library.Instabug.SetUserAttribute("coupling_older_than_14_days", "true");
     }
 
     public void SetUserNumberOfAccounts(int numaccounts)
     {
-      Com.Instabug.Library.Instabug.SetUserAttribute(string.Format("{0}" , numaccounts), "number_of_accounts_sent_to_fico");
+      Com.Instabug.Library.Instabug.SetUserAttribute("number_of_accounts_sent_to_fico", string.Format("{0}" , numaccounts));
     }
   }
 }
