@@ -57,6 +57,7 @@ namespace MelvoVan.Tests
         public void ForTracing_FansOutToTheDebugAndAppCenterListeners()
         {
             Assert.Throws<ArgumentNullException>(() => new BootstrapResultWithConfigurationManager(null));
+            Trace.TraceListeners.RemoveAll(l => l is DebugTraceListener || l is AppCenterTraceListener);
             Run.Bootstrapper = new BootstrapResultWithConfigurationManager(new Configuration()).ForTracing();
             Analytics.Events.Clear();
             try

@@ -64,7 +64,7 @@ namespace MelvoVan.Fico.UI.Renderer
                         // Colours pair with the states above by index.
                         var colors = new[]
                         {
-                            (int) button.BackgroundColor2.ToAndroid(),
+                            (int) button.TextColor2.ToAndroid(),
                             (int) button.TextColor1.ToAndroid()
                         };
                         var colorList = new global::Android.Content.Res.ColorStateList(states, colors);
