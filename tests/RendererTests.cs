@@ -157,12 +157,12 @@ namespace MelvoVan.Tests
         }
 
         [Fact]
-        public void Pages_GetTheirRegisteredRenderers()
+        public async Task Pages_GetTheirRegisteredRenderers()
         {
             Assert.IsType<FicoStandardContentPageRenderer>(Render(new ContentPage()));
             Assert.IsType<ScrollViewWithoutInsetsRenderer>(Render(new ScrollView()));
             var handler = Registrar.Registered.GetHandlerForObject<IImageSourceHandler>(new FileImageSource { File = "icon.png" });
-            Assert.Null(((FileImageSourceHandler)handler).LoadImageAsync(new FileImageSource(), _activity).Result);
+            Assert.Null(await ((FileImageSourceHandler)handler).LoadImageAsync(new FileImageSource(), _activity));
         }
 
         [Theory]

@@ -43,7 +43,7 @@ namespace MelvoVan.Tests
                 try
                 {
                     await ssl.AuthenticateAsServerAsync(_certificate);
-                    await ssl.ReadAsync(new byte[8192]);
+                    await ssl.ReadAtLeastAsync(new byte[8192], 1, false);
                     await ssl.WriteAsync(Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Length: 2\r\nConnection: close\r\n\r\n{}"));
                 }
                 catch (Exception)

@@ -18,6 +18,7 @@ using MelvoVan.Fico;
 using MelvoVan.Fico.Services.Firebase;
 using MelvoVan.Fico.Services.Push;
 using MelvoVan.Fico.UI.Controls;
+using ViewExtensions = MelvoVan.Fico.UI.Controls.ViewExtensions;
 using Plugin.Settings;
 
 string Option(string name) => Array.IndexOf(args, name) is var i && i >= 0 && i + 1 < args.Length ? args[i + 1] : null;
@@ -64,17 +65,6 @@ foreach (var dialog in AndroidDevice.Dialogs.Where(d => d.IsShowing))
     Console.WriteLine($"Dialog: \"{dialog.Title}\": {dialog.Message} [{dialog.PositiveButton}]");
 foreach (var (id, n) in AndroidDevice.Notifications)
     Console.WriteLine($"Notification {id}: \"{n.Title}\": {n.Text} (channel {n.ChannelId ?? "none"}, large icon {n.LargeIcon?.Source})");
-
-static class ViewSearch
-{
-    public static T FindChildOfType<T>(this ViewGroup parent) where T : View
-    {
-        for (var i = 0; i < parent.ChildCount; i++)
-            if (parent.GetChildAt(i) is T found || (parent.GetChildAt(i) is ViewGroup group && group.FindChildOfType<T>() is T inner && (found = inner) != null))
-                return found;
-        return null;
-    }
-}
 
 /// <summary>
 /// Android's main looper: runs what the app posts to its main thread, until the app's async work
