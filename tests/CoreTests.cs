@@ -41,11 +41,6 @@ namespace MelvoVan.Tests
             public string GetLocalizedString(Enum enumValue) => GetLocalizedString(enumValue.ToString());
         }
 
-        class App : IApp
-        {
-            public ResourceDictionary Resources { get; set; } = new ResourceDictionary { ["Accent"] = Color.Red };
-        }
-
         class Styles : StylesManagerBase
         {
             public Styles(IApp app) : base(app) { }
@@ -151,15 +146,18 @@ namespace MelvoVan.Tests
         [Fact]
         public async Task ImageResourceAndStyles_ReadTheAppsResources()
         {
-            var extension = new ImageResourceExtension(typeof(CoreTests).Assembly) { Source = "MelvoVan.Tests.blank.png" };
+            AppTests.Launch();
+            var app = (IApp)Xamarin.Forms.Application.Current;
+            app.Resources = new ResourceDictionary { ["Accent"] = Color.Red };
+            var extension = new ImageResourceExtension(app.GetType().Assembly) { Source = "MelvoVan.Fico.Images.blank.svg" };
             var image = (StreamImageSource)extension.ProvideValue(null);
             using var stream = await image.Stream(CancellationToken.None);
             var bytes = new MemoryStream();
             stream.CopyTo(bytes);
 
-            Assert.Equal(File.ReadAllBytes("../../../blank.png"), bytes.ToArray());
+            Assert.Equal(File.ReadAllBytes("../../../../002_MelvoVanFico/Images/blank.svg"), bytes.ToArray());
             Assert.Null(new ImageResourceExtension().ProvideValue(null));
-            Assert.Equal(Color.Red, new Styles(new App()).Accent);
+            Assert.Equal(Color.Red, new Styles(app).Accent);
         }
     }
 }
