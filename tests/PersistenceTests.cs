@@ -56,11 +56,10 @@ namespace MelvoVan.Tests
         /// <summary>
         /// The app's FileManager keeps the store in the documents folder, a new temporary one here.
         /// </summary>
-        internal static string NewHome()
+        static string NewHome()
         {
             var home = Directory.CreateTempSubdirectory().FullName;
             Environment.SetEnvironmentVariable("XDG_DOCUMENTS_DIR", home);
-            PersistenceContextBase.HasDatastoreInitializationCheckBeenPerfomed = false;
             return home;
         }
 

@@ -42,8 +42,10 @@ namespace Android
         /// </summary>
         public static void Install(string appFolder, Type resourceClass, string packageName = null)
         {
-            foreach (var list in new System.Collections.IList[] { StartedActivities, Toasts, Dialogs, Logcat })
-                list.Clear();
+            StartedActivities.Clear();
+            Toasts.Clear();
+            Dialogs.Clear();
+            Logcat.Clear();
             Installed.Clear();
             Notifications.Clear();
             Channels.Clear();

@@ -142,7 +142,6 @@ namespace Android.Views
         public int PaddingBottom { get; private set; }
         public int MinimumHeight { get; private set; }
         public int MeasuredHeight { get; protected set; }
-        public int LayoutRequests { get; private set; }
 
         public event EventHandler<TouchEventArgs> Touch;
         public event EventHandler Click;
@@ -155,7 +154,7 @@ namespace Android.Views
 
         public void SetMinimumHeight(int height) => MeasuredHeight = Math.Max(MeasuredHeight, MinimumHeight = height);
 
-        public void RequestLayout() => LayoutRequests++;
+        public void RequestLayout() { }
 
         public virtual View FindViewById(int id) => Id == id ? this : null;
 

@@ -4,18 +4,15 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Xml.Linq;
 using Android.App;
 using Android.Content;
 using Android.Content.PM;
 using Android.Content.Res;
 using Android.Graphics;
-using Android.Graphics.Drawables;
 using Android.OS;
 using Android.Util;
 using Android.Views;
-using Android.Widget;
 
 namespace Java.Lang
 {
@@ -303,15 +300,10 @@ namespace Android.Content
 
         public Intent(string action) => Action = action;
 
-        public Intent(Context context, Type type)
-        {
-            Package = context.PackageName;
-            Component = type;
-        }
+        public Intent(Context context, Type type) => Package = context.PackageName;
 
         public string Action { get; set; }
         public string Package { get; set; }
-        public Type Component { get; }
         public Net.Uri Data { get; private set; }
         public string Type { get; private set; }
         public ActivityFlags Flags { get; private set; }
@@ -375,15 +367,9 @@ namespace Android.Content
 
         readonly Item[] _items;
 
-        ClipData(string label, params Item[] items)
-        {
-            Label = label;
-            _items = items;
-        }
+        ClipData(params Item[] items) => _items = items;
 
-        public string Label { get; }
-
-        public static ClipData NewPlainText(string label, string text) => new ClipData(label, new Item(text));
+        public static ClipData NewPlainText(string label, string text) => new ClipData(new Item(text));
 
         public Item GetItemAt(int index) => _items[index];
     }
