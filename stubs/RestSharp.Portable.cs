@@ -14,7 +14,7 @@ using Newtonsoft.Json;
 
 namespace RestSharp.Portable
 {
-    public enum Method { GET, POST, PUT, DELETE }
+    public enum Method { GET, POST }
 
     public enum ParameterType { HttpHeader }
 

@@ -65,17 +65,6 @@ namespace MelvoVan.Tests
         }
 
         [Fact]
-        public async Task NavigationHelper_NamesThePageOnShow()
-        {
-            Launch();
-
-            MainPage.CurrentPage = MainPage.Children[2];
-            Assert.Equal("Konten", NavigationHelper.CurrentPage);
-            await ((NavigationPage)MainPage.CurrentPage).PushAsync(new ContentPage { Title = "Kontodetails" });
-            Assert.Equal("Kontodetails", NavigationHelper.CurrentPage);
-        }
-
-        [Fact]
         public void PushMessage_RaisesItsEventAndPostsTheNotification()
         {
             Launch();

@@ -30,9 +30,9 @@ namespace MelvoVan.Tests
             var folder = Directory.CreateTempSubdirectory().FullName;
             File.WriteAllLines(Path.Combine(folder, "acw-map.txt"), new[]
             {
-                "A, App;crc1.A", "A;crc1.A", "a;crc1.A", "A;crc1.A",
-                "B, App;crc2.B", "B;crc2.B", "b;crc2.B", "crc2.B",
-                "C, App;crc3.C", "C;crc3.C", "c;crc3.C"
+                "A, App;first.A", "A;second.A", "a;third.A", "A;crc1.A",
+                "B, App;first.B", "B;second.B", "b;third.B", "crc2.B",
+                "C, App;first.C", "C;second.C", "c;third.C"
             });
             File.WriteAllText(Path.Combine(folder, "excludes.txt"), "preserve class android.**;\n");
             var task = new GeneratePromonExcludes

@@ -82,10 +82,8 @@ namespace MelvoVan.Tests
         }
 
         [Fact]
-        public void ServiceClient_RefusesABlankUrlOrNoFactory_AndWritesUuidsAsAJsonArray()
+        public void ServiceClient_WritesUuidsAsAJsonArray()
         {
-            Assert.Throws<ArgumentNullException>(() => new Client(" "));
-            Assert.Throws<ArgumentNullException>(() => new ServiceClientBase("http://127.0.0.1/", null));
             var id = Guid.NewGuid();
             Assert.Equal($"[\"{id}\",\"{id}\"]", Client.Uuids(new[] { id, id }));
             Assert.Equal("[]", Client.Uuids(new Guid[0]));

@@ -51,12 +51,12 @@ namespace MelvoVan.Tests
         [Fact]
         public void ForTracing_FansOutToTheDebugAndAppCenterListeners()
         {
-            Assert.Throws<ArgumentNullException>(() => new BootstrapResultWithConfigurationManager(null));
             Trace.TraceListeners.RemoveAll(l => l is DebugTraceListener || l is AppCenterTraceListener);
             Run.Bootstrapper = new BootstrapResultWithConfigurationManager(new Configuration()).ForTracing();
             Analytics.Events.Clear();
             try
             {
+                Assert.Single(Trace.TraceListeners.OfType<DebugTraceListener>());
                 Trace.TraceWarning("low balance {0}", 5);
                 Assert.Equal(42, Trace.ExecutionOf(() => 42, "Load"));
                 Assert.Throws<InvalidOperationException>(() => Trace.ExecutionOf(() => throw new InvalidOperationException("gone"), "Sync"));

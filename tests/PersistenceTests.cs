@@ -115,6 +115,8 @@ namespace MelvoVan.Tests
             Assert.True(context.HasDataStore());
             Assert.False(context.HasColumn("Account", "Note"));
             Assert.Throws<InvalidOperationException>(() => context.InitializeDataStore());
+            using (var second = new AccountContext(new UnityContainer(), files, settings))
+                Assert.False(second.HasColumn("Account", "Note"));
             context.Dispose();
 
             using var reopened = (AccountContext)Container(files).Resolve<IPersistenceContext>();

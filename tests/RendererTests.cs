@@ -47,9 +47,9 @@ namespace MelvoVan.Tests
         [Fact]
         public void EntryAndEditor_GetATransparentBackground()
         {
-            Assert.Equal(0, ((GradientDrawable)Control<EditText>(new Entry()).Background).Color);
+            Assert.Equal(AColor.Transparent.ToInt(), ((GradientDrawable)Control<EditText>(new Entry()).Background).Color);
             var editor = Control<EditText>(new Editor());
-            Assert.Equal(0, ((GradientDrawable)editor.Background).Color);
+            Assert.Equal(AColor.Transparent.ToInt(), ((GradientDrawable)editor.Background).Color);
             Assert.Equal((Android.Text.InputTypes.TextFlagNoSuggestions, Android.Views.InputMethods.ImeAction.Search), (editor.InputType, editor.ImeOptions));
         }
 
@@ -63,7 +63,7 @@ namespace MelvoVan.Tests
 
             var states = (StateListDrawable)control.Background;
             var pressed = (GradientDrawable)states.States[0].Drawable;
-            Assert.Equal((AColor.Rgb(255, 0, 0).ToInt(), AColor.Rgb(255, 255, 255).ToInt(), App.NumPadRadius), (pressed.Color, pressed.StrokeColor, pressed.CornerRadius));
+            Assert.Equal(((int?)AColor.Rgb(255, 0, 0).ToInt(), AColor.Rgb(255, 255, 255).ToInt(), App.NumPadRadius), (pressed.Color, pressed.StrokeColor, pressed.CornerRadius));
             Assert.Equal(AColor.Rgb(255, 255, 255).ToInt(), ((GradientDrawable)states.States[1].Drawable).Color);
             Assert.Equal(AColor.Rgb(255, 255, 255).ToInt(), control.TextColors.GetColorForState(new[] { Android.Resource.Attribute.StatePressed }, 0));
             Assert.Equal(AColor.Rgb(0, 0, 0).ToInt(), control.TextColors.GetColorForState(new int[0], 0));

@@ -22,7 +22,6 @@ namespace Android
         public static readonly Dictionary<string, NotificationChannel> Channels = new Dictionary<string, NotificationChannel>();
         public static readonly List<string> Toasts = new List<string>();
         public static readonly List<AlertDialog> Dialogs = new List<AlertDialog>();
-        public static readonly List<string> Logcat = new List<string>();
         public static readonly Dictionary<string, string> SystemProperties = new Dictionary<string, string>();
 
         public static string PackageName { get; private set; }
@@ -45,7 +44,6 @@ namespace Android
             StartedActivities.Clear();
             Toasts.Clear();
             Dialogs.Clear();
-            Logcat.Clear();
             Installed.Clear();
             Notifications.Clear();
             Channels.Clear();

@@ -41,9 +41,9 @@ namespace AndroidX.Core.App
             public Builder SetContentTitle(string title) => Set(() => _notification.Title = title);
             public Builder SetContentText(string text) => Set(() => _notification.Text = text);
             public Builder SetChannelId(string channelId) => Set(() => _notification.ChannelId = channelId);
-            public Builder SetAutoCancel(bool autoCancel) => Set(() => _notification.AutoCancel = autoCancel);
+            public Builder SetAutoCancel(bool autoCancel) => this;
             public Builder SetSound(Android.Net.Uri sound) => Set(() => _notification.Sound = sound);
-            public Builder SetContentIntent(PendingIntent intent) => Set(() => _notification.ContentIntent = intent);
+            public Builder SetContentIntent(PendingIntent intent) => this;
 
             Builder Set(Action set)
             {

@@ -79,18 +79,14 @@ namespace Android.Graphics.Drawables
 
     public class GradientDrawable : Drawable
     {
-        public int Color { get; private set; }
-        public int StrokeWidth { get; private set; }
+        /// <summary>None until the colour is set, as on Android.</summary>
+        public int? Color { get; private set; }
         public int StrokeColor { get; private set; }
         public float CornerRadius { get; private set; }
 
         public void SetColor(int argb) => Color = argb;
 
-        public void SetStroke(int width, int color)
-        {
-            StrokeWidth = width;
-            StrokeColor = color;
-        }
+        public void SetStroke(int width, int color) => StrokeColor = color;
 
         public void SetCornerRadius(float radius) => CornerRadius = radius;
     }
@@ -105,9 +101,9 @@ namespace Android.Graphics.Drawables
 
 namespace Android.Views
 {
-    public enum ViewStates { Visible = 0, Invisible = 4, Gone = 8 }
+    public enum ViewStates { Visible = 0, Gone = 8 }
 
-    public enum MotionEventActions { Down = 0, Up = 1, Move = 2 }
+    public enum MotionEventActions { Down = 0, Up = 1 }
 
     public class MotionEvent : Java.Lang.Object
     {
@@ -206,13 +202,13 @@ namespace Android.Views
 
 namespace Android.Views.InputMethods
 {
-    public enum ImeAction { Done = 6, Search = 3 }
+    public enum ImeAction { Search = 3 }
 }
 
 namespace Android.Text
 {
     [Flags]
-    public enum InputTypes { ClassText = 1, TextFlagNoSuggestions = 0x80000 }
+    public enum InputTypes { TextFlagNoSuggestions = 0x80000 }
 }
 
 namespace Android.Widget

@@ -71,7 +71,7 @@ namespace Android.Runtime
 
 namespace Android.OS
 {
-    public enum BuildVersionCodes { Lollipop = 21, N = 24, O = 26 }
+    public enum BuildVersionCodes { }
 
     public static class Build
     {
@@ -87,7 +87,7 @@ namespace Android.OS
 
 namespace Android.Util
 {
-    public enum ComplexUnitType { Px, Dip }
+    public enum ComplexUnitType { Dip = 1 }
 
     public class DisplayMetrics : Java.Lang.Object
     {
@@ -96,16 +96,12 @@ namespace Android.Util
 
     public static class TypedValue
     {
-        public static float ApplyDimension(ComplexUnitType unit, float value, DisplayMetrics metrics) => unit == ComplexUnitType.Dip ? value * metrics.Density : value;
+        public static float ApplyDimension(ComplexUnitType unit, float value, DisplayMetrics metrics) => value * metrics.Density;
     }
 
     public static class Log
     {
-        public static int Debug(string tag, string message)
-        {
-            AndroidDevice.Logcat.Add($"D/{tag}: {message}");
-            return 0;
-        }
+        public static int Debug(string tag, string message) => 0;
     }
 }
 
@@ -139,7 +135,6 @@ namespace Android.Content.PM
 
     public class PackageInfo : Java.Lang.Object
     {
-        public string PackageName { get; set; }
         public string VersionName { get; set; }
         public int VersionCode { get; set; }
     }
@@ -160,8 +155,10 @@ namespace Android.Content.PM
         {
             if (!AndroidDevice.Installed.ContainsKey(packageName))
                 throw new NameNotFoundException(packageName);
-            var app = packageName == AndroidDevice.PackageName;
-            return new PackageInfo { PackageName = packageName, VersionName = app ? AndroidDevice.VersionName : "1.0", VersionCode = app ? AndroidDevice.VersionCode : 1 };
+            // Only the app's own version is known here: it comes from its manifest.
+            return packageName == AndroidDevice.PackageName
+                ? new PackageInfo { VersionName = AndroidDevice.VersionName, VersionCode = AndroidDevice.VersionCode }
+                : new PackageInfo();
         }
 
         public Intent GetLaunchIntentForPackage(string packageName) =>
@@ -246,17 +243,14 @@ namespace Android.Content
     [Flags]
     public enum ActivityFlags { NewTask = 0x10000000, ClearTop = 0x4000000 }
 
-    public enum DialogButtonType { Neutral = -3, Negative = -2, Positive = -1 }
+    public enum DialogButtonType { Negative = -2, Positive = -1 }
 
     public class ActivityNotFoundException : Exception
     {
         public ActivityNotFoundException(string message) : base(message) { }
     }
 
-    public interface IDialogInterface
-    {
-        void Dismiss();
-    }
+    public interface IDialogInterface { }
 
     public interface IDialogInterfaceOnClickListener
     {
@@ -388,9 +382,7 @@ namespace Android.App
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
     public sealed class IntentFilterAttribute : Attribute
     {
-        public IntentFilterAttribute(string[] actions) => Actions = actions;
-
-        public string[] Actions { get; }
+        public IntentFilterAttribute(string[] actions) { }
     }
 
     public class Application : Context
@@ -423,12 +415,10 @@ namespace Android.App
 
     public class PendingIntent : Java.Lang.Object
     {
-        public Intent Intent { get; private set; }
-
-        public static PendingIntent GetActivity(Context context, int requestCode, Intent intent, PendingIntentFlags flags) => new PendingIntent { Intent = intent };
+        public static PendingIntent GetActivity(Context context, int requestCode, Intent intent, PendingIntentFlags flags) => new PendingIntent();
     }
 
-    public enum NotificationImportance { Default = 3, High = 4 }
+    public enum NotificationImportance { High = 4 }
 
     public enum NotificationVisibility { Public = 1 }
 
@@ -437,12 +427,10 @@ namespace Android.App
         public NotificationChannel(string id, string name, NotificationImportance importance)
         {
             Id = id;
-            Name = name;
             Importance = importance;
         }
 
         public string Id { get; }
-        public string Name { get; }
         public NotificationImportance Importance { get; }
         public NotificationVisibility LockscreenVisibility { get; set; }
     }
@@ -454,9 +442,7 @@ namespace Android.App
         public string Title { get; set; }
         public string Text { get; set; }
         public string ChannelId { get; set; }
-        public bool AutoCancel { get; set; }
         public Net.Uri Sound { get; set; }
-        public PendingIntent ContentIntent { get; set; }
     }
 
     public class NotificationManager : Java.Lang.Object

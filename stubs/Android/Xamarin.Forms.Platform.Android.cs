@@ -35,11 +35,8 @@ namespace Xamarin.Forms
 
     public static class Forms
     {
-        public static Context Context { get; private set; }
-
         public static void Init(Context activity, Bundle bundle)
         {
-            Context = activity;
             Device.PlatformServices = new AndroidPlatformServices();
             Device.SetIdiom(TargetIdiom.Phone);
             DependencyService.Register<ISystemResourcesProvider, AndroidPlatformServices>();
@@ -84,8 +81,6 @@ namespace Xamarin.Forms.Platform.Android
 
     public interface IVisualElementRenderer : IRegisterable
     {
-        VisualElement Element { get; }
-
         AView View { get; }
 
         void SetElement(VisualElement element);
@@ -94,8 +89,6 @@ namespace Xamarin.Forms.Platform.Android
     public static class Platform
     {
         public static readonly BindableProperty RendererProperty = BindableProperty.CreateAttached("Renderer", typeof(IVisualElementRenderer), typeof(Platform), null);
-
-        public static IVisualElementRenderer GetRenderer(VisualElement element) => (IVisualElementRenderer)element.GetValue(RendererProperty);
 
         /// <summary>The renderer registered for the element's type, attached to the element.</summary>
         public static IVisualElementRenderer CreateRendererWithContext(VisualElement element, Context context)
@@ -129,8 +122,6 @@ namespace Xamarin.Forms.Platform.Android
         public global::Android.Views.ViewGroup ViewGroup => this;
 
         public AView View => this;
-
-        VisualElement IVisualElementRenderer.Element => Element;
 
         public void SetElement(VisualElement element)
         {

@@ -1,9 +1,11 @@
 // Stand-in for the app's push backend, which can't be had: an HTTP server on 127.0.0.1 that
-// accepts each device registration and prints what it received.
+// accepts a device registration (a POST whose JSON body holds a DeviceToken), prints it and
+// refuses anything else with 400.
 // Usage: dotnet run --project stubs/PushBackend -- [port]
 using System;
 using System.IO;
 using System.Net;
+using System.Text.Json;
 
 var url = $"http://127.0.0.1:{(args.Length > 0 ? args[0] : "5080")}/";
 var listener = new HttpListener();
@@ -13,9 +15,19 @@ Console.WriteLine("Push backend listening on " + url);
 while (true)
 {
     var context = listener.GetContext();
-    var body = new StreamReader(context.Request.InputStream).ReadToEnd();
-    Console.WriteLine($"Registration received: {context.Request.HttpMethod} {context.Request.Url.AbsolutePath} {body}");
-    context.Response.ContentType = "application/json";
-    using (var writer = new StreamWriter(context.Response.OutputStream))
-        writer.Write("{\"registered\":true}");
+    var request = context.Request;
+    var body = new StreamReader(request.InputStream).ReadToEnd();
+    var accepted = false;
+    try
+    {
+        accepted = request.HttpMethod == "POST"
+            && JsonDocument.Parse(body).RootElement.GetProperty("DeviceToken").GetString()?.Length > 0;
+    }
+    catch (Exception)
+    {
+        // Not JSON, not an object, or no DeviceToken string: refused.
+    }
+    Console.WriteLine($"{(accepted ? "Registration received" : "Refused")}: {request.HttpMethod} {request.Url.AbsolutePath} {body}");
+    context.Response.StatusCode = accepted ? 200 : 400;
+    context.Response.Close();
 }
