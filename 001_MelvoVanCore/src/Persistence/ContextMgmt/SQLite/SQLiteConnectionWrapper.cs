@@ -23,10 +23,11 @@ namespace MelvoVan.Core.Persistence.ContextMgmt.SQLite
         { }
 
         /// <summary>
-        /// See sqlite-net sources for current signature.
+        /// See sqlite-net sources for current signature. A non-empty key is handed on, so the
+        /// database is opened with it; an empty one opens it without a key.
         /// </summary>
         public SQLiteConnectionWrapper(string databasePath, SQLiteOpenFlags openFlags, bool storeDateTimeAsTicks = true, string key = "")
-            : base(databasePath, openFlags, storeDateTimeAsTicks)
+            : base(new SQLiteConnectionString(databasePath, openFlags, storeDateTimeAsTicks, string.IsNullOrEmpty(key) ? null : key))
         { }
 
         /// <summary>
