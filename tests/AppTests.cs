@@ -77,6 +77,9 @@ namespace MelvoVan.Tests
             var notification = AndroidDevice.Notifications[1100];
             Assert.Equal(("Neue Nachricht", "Sie haben Post"), (notification.Title, notification.Text));
             Assert.Equal(Android.App.NotificationImportance.High, AndroidDevice.Channels[notification.ChannelId].Importance);
+
+            new FicoFirebaseMessagingService().OnMessageReceived(new RemoteMessage(new Dictionary<string, string> { ["payload"] = "docpkg" }));
+            Assert.Equal("Neue Dokumente vorhanden", AndroidDevice.Dialogs.Last().Title);
         }
 
         [Theory]

@@ -30,10 +30,12 @@ namespace Firebase.Messaging
 
         readonly Notification _notification;
 
-        public RemoteMessage(string title, string body, IDictionary<string, string> data)
+        /// <summary>A data-only message: it has no notification part.</summary>
+        public RemoteMessage(IDictionary<string, string> data) => Data = data;
+
+        public RemoteMessage(string title, string body, IDictionary<string, string> data) : this(data)
         {
             _notification = new Notification { Title = title, Body = body };
-            Data = data;
         }
 
         public IDictionary<string, string> Data { get; }

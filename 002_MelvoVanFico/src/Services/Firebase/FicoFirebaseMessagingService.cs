@@ -20,15 +20,14 @@ namespace MelvoVan.Fico.Services.Firebase
         // the two must match or the notification is not shown.
         private const string UrgentChannel = "de.melvovan.ep.finanzcockpit_garvelia.urgent";
 
-        // Assumes a notification payload; a data-only message has no notification object and would
-        // throw on Title.
+        // A data-only message has no notification object; its title and body are then null.
         public override void OnMessageReceived(RemoteMessage message)
         {
             var notification = message.GetNotification();
             var messageData = message.Data;
 
-            var title = notification.Title;
-            var body = notification.Body;
+            var title = notification?.Title;
+            var body = notification?.Body;
 
             var isMsgPkg = false;
             var couplingDeleted = false;
