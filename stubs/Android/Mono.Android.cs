@@ -103,6 +103,11 @@ namespace Android.Util
     {
         public static int Debug(string tag, string message) => 0;
     }
+
+    public class AndroidRuntimeException : Exception
+    {
+        public AndroidRuntimeException(string message) : base(message) { }
+    }
 }
 
 namespace Android.Net
@@ -281,7 +286,13 @@ namespace Android.Content
         public Java.Lang.Object GetSystemService(string name) =>
             name == ClipboardService ? AndroidDevice.Clipboard : name == NotificationService ? new NotificationManager() : (Java.Lang.Object)null;
 
-        public void StartActivity(Intent intent) => AndroidDevice.Start(intent);
+        /// <summary>As on Android, a context other than an activity must ask for a new task.</summary>
+        public void StartActivity(Intent intent)
+        {
+            if (!(this is Android.App.Activity) && !intent.Flags.HasFlag(ActivityFlags.NewTask))
+                throw new Android.Util.AndroidRuntimeException("Calling startActivity() from outside of an Activity context requires the FLAG_ACTIVITY_NEW_TASK flag.");
+            AndroidDevice.Start(intent);
+        }
     }
 
     public class Intent : Java.Lang.Object

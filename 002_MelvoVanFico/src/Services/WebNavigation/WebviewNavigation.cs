@@ -20,7 +20,9 @@ namespace MelvoVan.Fico.Services.WebNavigation
         var uri = Android.Net.Uri.Parse(url);
         var intent = new Intent(Intent.ActionView);
         intent.SetDataAndType(uri, "application/pdf");
-        // Starts the activity from the application context rather than an activity.
+        // Starts the activity from the application context rather than an activity, so it asks
+        // for a new task.
+        intent.AddFlags(ActivityFlags.NewTask);
         CrossCurrentActivity.Current.AppContext.StartActivity(intent);
 
         return true;

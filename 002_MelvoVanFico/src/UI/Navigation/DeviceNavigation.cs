@@ -14,6 +14,8 @@ namespace MelvoVan.Fico.UI.Navigation
             {
                 var startMain = new Intent(Intent.ActionMain);
                 startMain.AddCategory(Intent.CategoryHome);
+                // Started from the application context, so it asks for a new task.
+                startMain.AddFlags(ActivityFlags.NewTask);
                 
                 CrossCurrentActivity.Current.AppContext.StartActivity(startMain);
             }
