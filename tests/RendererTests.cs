@@ -140,6 +140,12 @@ namespace MelvoVan.Tests
             Assert.Equal(1, clicks);
             Assert.Equal((1, 1, 1, 1), (control.PaddingLeft, control.PaddingTop, control.PaddingRight, control.PaddingBottom));
             Assert.False(control.AllCaps);
+
+            var recycled = new RoundedCornersButton();
+            recycled.Clicked += (s, e) => clicks++;
+            ((IVisualElementRenderer)rounded.GetValue(Platform.RendererProperty)).SetElement(recycled);
+            control.DispatchTouchEvent(new MotionEvent(MotionEventActions.Down));
+            Assert.Equal(2, clicks);
         }
 
         [Fact]

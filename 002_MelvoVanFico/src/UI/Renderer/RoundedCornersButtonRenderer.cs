@@ -15,6 +15,8 @@ namespace MelvoVan.Fico.UI.Renderer
     /// </summary>
     public class RoundedCornersButtonRenderer : ButtonRenderer
     {
+        private System.EventHandler<global::Android.Views.View.TouchEventArgs> _touchHandler;
+
         public RoundedCornersButtonRenderer(Context context) : base(context)
         {
         }
@@ -36,13 +38,16 @@ namespace MelvoVan.Fico.UI.Renderer
 
             UpdatePadding();
             var button = e.NewElement as RoundedCornersButton;
-            Control.Touch += (sender, e2) =>
+            // The handler of an earlier element is removed, so a new element does not add another.
+            Control.Touch -= _touchHandler;
+            _touchHandler = (sender, e2) =>
                              {
                                  if (button != null)
                                  {
                                      UpDownButtonRenderer(e2);
                                  }
                              };
+            Control.Touch += _touchHandler;
             Control?.SetAllCaps(false);
         }
 
