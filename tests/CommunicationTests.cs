@@ -105,5 +105,22 @@ namespace MelvoVan.Tests
             Assert.Equal(maxAge, result?.MaxAge ?? 0);
             Assert.Equal(subDomains, result?.IncludeSubDomains ?? false);
         }
+
+        /// <summary>
+        /// Headers as a client keeps them when the server names them in lower case, as HTTP/2 does;
+        /// header names match in any case.
+        /// </summary>
+        class LowerCaseHeaders : List<KeyValuePair<string, IEnumerable<string>>>, IHttpHeaders
+        {
+            public bool Contains(string name) => this.Any(h => string.Equals(h.Key, name, StringComparison.OrdinalIgnoreCase));
+        }
+
+        [Fact]
+        public void GetPublicKeyPinsFromHeaders_FindsTheHeaderInAnyCase()
+        {
+            var headers = new LowerCaseHeaders { new KeyValuePair<string, IEnumerable<string>>("public-key-pins", new[] { "pin-sha256=\"abc\"" }) };
+
+            Assert.Equal(new[] { "abc" }, headers.GetPublicKeyPinsFromHeaders()?.HashedPins);
+        }
     }
 }

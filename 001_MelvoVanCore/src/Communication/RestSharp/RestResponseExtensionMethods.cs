@@ -23,7 +23,8 @@ namespace MelvoVan.Core.Communication.RestSharp
 
             if (headers != null && headers.Contains(HeaderKey))
             {
-                var pinsString = headers.SingleOrDefault(x => x.Key == HeaderKey);
+                // Header names match in any case, as Contains matches them.
+                var pinsString = headers.SingleOrDefault(x => string.Equals(x.Key, HeaderKey, StringComparison.OrdinalIgnoreCase));
                 if (pinsString.Value.Any())
                 {
                     // Directives are split on ';'. For example, pin-sha256="abc"; max-age=600
