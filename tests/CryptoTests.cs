@@ -53,7 +53,7 @@ namespace MelvoVan.Tests
 
             var decrypted = CryptoProvider.AESDecryptWithKey(encrypted, SymmetricKey);
 
-            Assert.Equal(secret, decrypted.Take(secret.Length));
+            Assert.Equal(secret, decrypted);
         }
 
         [Fact]

@@ -182,8 +182,10 @@ namespace MelvoVan.Core.Security.Crypto
             var encryptedData = new byte[prcbc.GetOutputSize(input.Length)];
 
             var prcLength = prcbc.ProcessBytes(input, encryptedData, 0);
-            prcbc.DoFinal(encryptedData, prcLength);
+            prcLength += prcbc.DoFinal(encryptedData, prcLength);
 
+            // The output size allows for the padding; only the decrypted bytes are returned.
+            Array.Resize(ref encryptedData, prcLength);
             return encryptedData;
         }
 
