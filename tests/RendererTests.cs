@@ -95,6 +95,8 @@ namespace MelvoVan.Tests
             Assert.Equal(("5", ViewStates.Visible), (Badge(3).Text, Badge(3).Visibility));
             page.DocumentsBadgeText = "0";
             Assert.Equal(ViewStates.Gone, Badge(1).Visibility);
+            var handlers = (System.Delegate)typeof(BindableObject).GetField("PropertyChanged", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(page);
+            Assert.Single(handlers.GetInvocationList(), d => d.Method.Name == "OnTabbedPagePropertyChanged");
             Assert.Equal(AColor.ParseColor("#B0101E").ToInt(), ColorOf(tabs.GetTabAt(5).View));
         }
 

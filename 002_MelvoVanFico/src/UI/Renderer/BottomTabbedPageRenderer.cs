@@ -132,8 +132,10 @@ namespace MelvoVan.Fico.UI.Renderer
       _badgeViews[element] = (targetView?.FindChildOfType<DroidBadgeView>()) ?? CreateDroidBadgeView(element, button);
       SetBadgeText((DroidBadgeView)_badgeViews[element], badgeText);
 
-      // Each call adds these handlers again, and Cleanup only removes the page-level one.
+      // Removed before they are added, so repeated calls keep one handler on each.
+      element.PropertyChanged -= OnTabbedPagePropertyChanged;
       element.PropertyChanged += OnTabbedPagePropertyChanged;
+      this.Element.PropertyChanged -= OnTabbedPagePropertyChanged;
       this.Element.PropertyChanged += OnTabbedPagePropertyChanged;
     }
 
