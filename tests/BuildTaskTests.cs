@@ -46,6 +46,10 @@ namespace MelvoVan.Tests
             Assert.True(task.Execute());
             Assert.Equal(new[] { "preserve class android.**;", "preserve class crc1.A;", "preserve class crc2.B;" }, File.ReadAllLines(task.OutputExcludeFile));
 
+            File.WriteAllText(task.InputExcludeFile, "preserve class android.**;");
+            Assert.True(task.Execute());
+            Assert.Equal("preserve class crc1.A;", File.ReadAllLines(task.OutputExcludeFile)[1]);
+
             task.InputExcludeFile = null;
             Assert.True(task.Execute());
             Assert.Equal(2, File.ReadAllLines(task.OutputExcludeFile).Length);

@@ -33,6 +33,9 @@ namespace MelvoVan.Build.Tasks
                 {
                     string existingExcludes = File.ReadAllText(this.InputExcludeFile);
                     fileWriter.Write(existingExcludes);
+                    // The generated lines start on a line of their own.
+                    if (existingExcludes.Length > 0 && !existingExcludes.EndsWith("\n"))
+                        fileWriter.WriteLine();
                 }
 
                 // write configuration according .acw contents
