@@ -54,6 +54,21 @@ namespace MelvoVan.Tests
         }
 
         /// <summary>
+        /// A schema whose second statement fails after the first has made the file.
+        /// </summary>
+        public class BrokenSchemaContext : AccountContext
+        {
+            public BrokenSchemaContext(IUnityContainer container, IFileManager fileManager, IFicoSettings settings) : base(container, fileManager, settings) { }
+
+            protected override void CreateDatabaseSchema()
+            {
+                base.CreateDatabaseSchema();
+                using (var connection = CreateNewConnection())
+                    connection.Execute("CREATE TABLE Account (Id INTEGER)");
+            }
+        }
+
+        /// <summary>
         /// The app's FileManager keeps the store in the documents folder, a new temporary one here.
         /// </summary>
         static string NewHome()
@@ -128,6 +143,11 @@ namespace MelvoVan.Tests
             Assert.Equal("", settings.DatabaseCreated);
             Assert.False(PersistenceContextBase.HasDatastoreInitializationCheckBeenPerfomed);
             Assert.Throws<InvalidOperationException>(() => reopened.CreateRepositoryFor<Account>());
+
+            Assert.Throws<SQLite.SQLiteException>(() => new BrokenSchemaContext(new UnityContainer(), files, settings));
+            Assert.False(File.Exists(Path.Combine(home, reopened.DatabaseName)));
+            using var created = new AccountContext(new UnityContainer(), files, settings);
+            Assert.True(created.HasColumn("Account", "Name"));
         }
 
         [Fact]

@@ -83,8 +83,8 @@ namespace MelvoVan.Core.Persistence.ContextMgmt.SQLite
 			    else
 			        this.InitializeDataStore();
 
-			    // Set even when schema creation failed, because InitializeDataStore only traces
-			    // that error. The check is not retried until DeleteDataStore.
+			    // Not reached when schema creation fails: InitializeDataStore then rethrows, so the
+			    // next context runs the check again.
 			    HasDatastoreInitializationCheckBeenPerfomed = true;
 			}
 
@@ -252,8 +252,8 @@ namespace MelvoVan.Core.Persistence.ContextMgmt.SQLite
 			if (this.HasDataStore())
 				throw new InvalidOperationException("Data store already exists. Please delete data store first.");
 
-		    // A schema failure is traced and swallowed, leaving a possibly partial file that
-		    // HasDataStore will then report as present.
+		    // A schema failure is traced and rethrown, and the partial file is deleted, so the store
+		    // is created anew next time.
 		    try
 		    {
 		        this.CreateDatabaseSchema();
@@ -261,6 +261,9 @@ namespace MelvoVan.Core.Persistence.ContextMgmt.SQLite
 		    catch (Exception ex)
 		    {
 		        Trace.TraceError("failed to create database schema: " + ex.Message);
+		        if (this.HasDataStore())
+		            this._fileManager.GetFile(this.GetDatabasePath()).Delete();
+		        throw;
 		    }
 		}
 
