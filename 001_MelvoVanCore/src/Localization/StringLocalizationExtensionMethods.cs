@@ -41,11 +41,10 @@ namespace MelvoVan.Core.Localization
         /// </summary>
         public static Dictionary<T, string> GetLocalizedNamesForEnum<T>(ILocalizationManager localizationManager, params T[] valuesToExclude)
         {
-            // Each enum value's name is the lookup key. Enums with duplicate underlying values
-            // make ToDictionary throw on the repeated key.
+            // Each enum value's name is the lookup key. Names that share a value give it once.
             Dictionary<T, string> dict = (from T val in Enum.GetValues(typeof(T))
                 where !valuesToExclude.Contains(val)
-                select val).ToDictionary(k => k, v => localizationManager.GetLocalizedString(v.ToString()));
+                select val).Distinct().ToDictionary(k => k, v => localizationManager.GetLocalizedString(v.ToString()));
             return dict;
         }
         #endregion Extension methods for enums

@@ -74,18 +74,22 @@ namespace MelvoVan.Core.Persistence.ContextMgmt.SQLite
 		{
 			// Make sure the local database is being created and migrated only once
 
-			if (!HasDatastoreInitializationCheckBeenPerfomed)
+			// The lock keeps contexts created on several threads at once from both running it.
+			lock (RepositoryLock)
 			{
-			    // Existence of the file decides the path. An existing file is migrated, a missing
-			    // one gets the full schema.
-			    if (this.HasDataStore())
-			        this.PerformNecessarySchemaUpdates();
-			    else
-			        this.InitializeDataStore();
+				if (!HasDatastoreInitializationCheckBeenPerfomed)
+				{
+				    // Existence of the file decides the path. An existing file is migrated, a missing
+				    // one gets the full schema.
+				    if (this.HasDataStore())
+				        this.PerformNecessarySchemaUpdates();
+				    else
+				        this.InitializeDataStore();
 
-			    // Not reached when schema creation fails: InitializeDataStore then rethrows, so the
-			    // next context runs the check again.
-			    HasDatastoreInitializationCheckBeenPerfomed = true;
+				    // Not reached when schema creation fails: InitializeDataStore then rethrows, so the
+				    // next context runs the check again.
+				    HasDatastoreInitializationCheckBeenPerfomed = true;
+				}
 			}
 
             // A connection failure is traced and leaves Connection null. Setting it null also
@@ -231,7 +235,8 @@ namespace MelvoVan.Core.Persistence.ContextMgmt.SQLite
 		        HasDatastoreInitializationCheckBeenPerfomed = false;
 
 		        // Dropping the connection marks the context disposed. A fresh context is needed to
-		        // recreate the store.
+		        // recreate the store. The connection is disposed first, so its handle is released.
+		        this.SQLiteConnection.Dispose();
 		        this.Connection = null;
 		    }
 		    catch (InvalidOperationException ex)

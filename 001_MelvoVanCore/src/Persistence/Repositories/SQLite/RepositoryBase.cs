@@ -99,13 +99,13 @@ namespace MelvoVan.Core.Persistence.Repositories.SQLite
 		}
 
         /// <summary>
-        /// The returned query is lazy: it runs when enumerated, after the lock has been released.
+        /// The query runs while the lock is held; the caller gets a materialized result.
         /// </summary>
         public IEnumerable<T> Load(Expression<Func<T, bool>> predicate)
 		{
 			lock (PersistenceContextBase.RepositoryLock)
 			{
-				var result = this.Connection?.Table<T>()?.Where(predicate);
+				var result = this.Connection?.Table<T>()?.Where(predicate).ToList();
 				return result;
 			}
 		}
