@@ -70,8 +70,8 @@ namespace MelvoVan.Fico.UI.Renderer
       this._tabStrip = this._tabLayout.FindChildOfType<LinearLayout>();
 
       // Unsubscribes any earlier handlers before subscribing again, so re-running this method does
-      // not attach TabReselected twice.
-      Cleanup(this.Element);
+      // not attach TabReselected twice; a replaced page loses the handlers it had.
+      Cleanup(e.OldElement ?? this.Element);
       this._tabLayout.TabReselected += OnTabReselected;
 
 
@@ -322,7 +322,12 @@ namespace MelvoVan.Fico.UI.Renderer
         this._tabLayout.TabReselected -= OnTabReselected;
       }
 
-      // Only the badge views are cleared; the badge targets stay in their dictionary.
+      // The badged pages lose their handler too. Only the badge views are cleared; the badge
+      // targets stay in their dictionary.
+      foreach (var element in this._badgeViews.Keys)
+      {
+        element.PropertyChanged -= OnTabbedPagePropertyChanged;
+      }
       this._badgeViews.Clear();
     }
   }

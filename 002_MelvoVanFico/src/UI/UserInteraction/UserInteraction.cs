@@ -9,15 +9,18 @@ namespace MelvoVan.Fico.UI.UserInteraction
     public class UserInteraction : IUserInteraction
     {
         /// <summary>
-        /// Shows nothing and returns when there is no app context. In that case done is never
-        /// called, so callers awaiting it wait forever.
+        /// Shows nothing when there is no app context; done is then called at once, so callers
+        /// awaiting it go on.
         /// </summary>
         public void Alert(string message, System.Action done = null, string title = "", string okButton = "OK", MelvoVan.Core.UI.UserInteraction.DisplayIcon icon = MelvoVan.Core.UI.UserInteraction.DisplayIcon.None, bool cancelable = true)
         {
             bool onCurrentContext = CrossCurrentActivity.Current.AppContext != null;
 
             if (!onCurrentContext)
+            {
+                done?.Invoke();
                 return;
+            }
 
             // The dialog is built on the main thread, so this method returns before the dialog
             // appears.
