@@ -68,6 +68,10 @@ namespace MelvoVan.Tests
             Assert.Equal(AColor.Rgb(255, 255, 255).ToInt(), control.TextColors.GetColorForState(new[] { Android.Resource.Attribute.StatePressed }, 0));
             Assert.Equal(AColor.Rgb(0, 0, 0).ToInt(), control.TextColors.GetColorForState(new int[0], 0));
             Assert.False(control.AllCaps);
+
+            ((IVisualElementRenderer)button.GetValue(Platform.RendererProperty)).SetElement(new FancyButton());
+            button.Layout(new Rectangle(0, 0, 100, 40));
+            Assert.Same(states, control.Background);
         }
 
         [Fact]

@@ -18,6 +18,7 @@ namespace MelvoVan.Fico.UI.Renderer
     {
         GradientDrawable _normal;
         GradientDrawable _pressed;
+        System.EventHandler _sizeChanged;
 
         public AndroidFancyButton(Context context) : base(context)
         {
@@ -26,6 +27,10 @@ namespace MelvoVan.Fico.UI.Renderer
         protected override void OnElementChanged(ElementChangedEventArgs<Button> e)
         {
             base.OnElementChanged(e);
+
+            // An earlier element no longer restyles this control when it is resized.
+            if (e.OldElement != null)
+                e.OldElement.SizeChanged -= _sizeChanged;
 
             if (Control != null)
             {
@@ -36,7 +41,7 @@ namespace MelvoVan.Fico.UI.Renderer
                 {
                     // The drawables are rebuilt on every size change, so the radius and colours
                     // are read again each time the button is resized.
-                    button.SizeChanged += (s, args) =>
+                    _sizeChanged = (s, args) =>
                     {
                         var radius = App.NumPadRadius;
                         _normal = new GradientDrawable();
@@ -72,6 +77,7 @@ namespace MelvoVan.Fico.UI.Renderer
                         Control.SetBackground(listDrawable);
                         Control.SetTextColor(colorList);
                     };
+                    button.SizeChanged += _sizeChanged;
 
 
                 }
