@@ -47,9 +47,7 @@ namespace MelvoVan.Core.Communication.RestSharp
 
                             if (rawPin.StartsWith(PrefixMaxAge))
                             {
-                                string rawValue = string.Empty;
-
-                                rawValue = rawPin.Replace($"{PrefixMaxAge}=", "").Replace(@"""", "");
+                                var rawValue = rawPin.Replace($"{PrefixMaxAge}=", "").Replace(@"""", "");
                                 // A non-numeric max-age leaves MaxAge at 0, because TryParse
                                 // writes 0 on failure.
                                 int.TryParse(rawValue, out result.MaxAge);

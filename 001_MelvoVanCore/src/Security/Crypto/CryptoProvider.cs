@@ -178,15 +178,15 @@ namespace MelvoVan.Core.Security.Crypto
             var iv = new byte[16];
             var iv_param = new ParametersWithIV(keyParam, iv, 0, 16);
 
-            prcbc.Init(false, (ICipherParameters)iv_param);
-            var encryptedData = new byte[prcbc.GetOutputSize(input.Length)];
+            prcbc.Init(false, iv_param);
+            var decryptedData = new byte[prcbc.GetOutputSize(input.Length)];
 
-            var prcLength = prcbc.ProcessBytes(input, encryptedData, 0);
-            prcLength += prcbc.DoFinal(encryptedData, prcLength);
+            var prcLength = prcbc.ProcessBytes(input, decryptedData, 0);
+            prcLength += prcbc.DoFinal(decryptedData, prcLength);
 
             // The output size allows for the padding; only the decrypted bytes are returned.
-            Array.Resize(ref encryptedData, prcLength);
-            return encryptedData;
+            Array.Resize(ref decryptedData, prcLength);
+            return decryptedData;
         }
 
         private static byte[] GenerateSha256Hash(byte[] input)

@@ -130,7 +130,7 @@ namespace MelvoVan.Fico.UI.Renderer
       // An existing badge inside the tab is reused, so repeated calls update it in place instead
       // of adding a new view.
       _badgeViews[element] = (targetView?.FindChildOfType<DroidBadgeView>()) ?? CreateDroidBadgeView(element, button);
-      SetBadgeText((DroidBadgeView)_badgeViews[element], badgeText);
+      SetBadgeText(_badgeViews[element], badgeText);
 
       // Removed before they are added, so repeated calls keep one handler on each.
       element.PropertyChanged -= OnTabbedPagePropertyChanged;
@@ -293,13 +293,13 @@ namespace MelvoVan.Fico.UI.Renderer
       await this._page.CurrentPage.Navigation.PopToRootAsync();
     }
 
-    private void SetBadgeText(DroidBadgeView badgeView, string getBadgeText)
+    private void SetBadgeText(DroidBadgeView badgeView, string badgeText)
     {
       if (badgeView != null)
       {
-        badgeView.Text = getBadgeText;
+        badgeView.Text = badgeText;
         // A count of exactly "0" hides the badge. Any other text, including empty, shows it.
-        if (getBadgeText == "0")
+        if (badgeText == "0")
         {
           badgeView.Hide(false);
         }

@@ -41,7 +41,7 @@ namespace MelvoVan.Fico.UI.Renderer
             {
                 // Setting adds the flag and clearing removes it, leaving the other paint flags as
                 // they were.
-                Control.PaintFlags = view.IsUnderlined ? Control.PaintFlags | PaintFlags.UnderlineText : Control.PaintFlags = Control.PaintFlags & ~PaintFlags.UnderlineText;
+                Control.PaintFlags = view.IsUnderlined ? Control.PaintFlags | PaintFlags.UnderlineText : Control.PaintFlags & ~PaintFlags.UnderlineText;
             }
         }
 

@@ -94,8 +94,8 @@ namespace MelvoVan.Core.Persistence.Repositories.SQLite
 				// The table name comes from the sqlite-net mapping of T, so it follows any table
 				// attribute on the entity.
 				var tableName = this.Connection?.Table<T>()?.Table?.TableName;
-				var entry = this.Connection?.Query<T>($"DELETE FROM {tableName}");
-			};
+				this.Connection?.Query<T>($"DELETE FROM {tableName}");
+			}
 		}
 
         /// <summary>
