@@ -155,7 +155,7 @@ namespace MelvoVan.Tests
             var bytes = new MemoryStream();
             stream.CopyTo(bytes);
 
-            Assert.Equal(File.ReadAllBytes("../../../../002_MelvoVanFico/Images/blank.svg"), bytes.ToArray());
+            Assert.Equal(File.ReadAllBytes("../../../../MelvoVan.Fico/Images/blank.svg"), bytes.ToArray());
             Assert.Null(new ImageResourceExtension().ProvideValue(null));
             Assert.Equal(Color.Red, new Styles(app).Accent);
         }
