@@ -1,5 +1,5 @@
 // Stand-in for the Android device that runs the app (there is no Android here): the state that the
-// app's jobs change or read, kept so that a launcher or a test can set it up and read it back.
+// app changes or reads, kept so that a launcher or a test can set it up and read it back.
 using System;
 using System.Collections.Generic;
 using System.IO;
